@@ -60,6 +60,7 @@ public class BallScript : MonoBehaviour
             // paddle steers the return.
             velocity.y = rb2d.velocity.y / 2 + collision.collider.attachedRigidbody.velocity.y / 3;
             rb2d.velocity = velocity;
+            GetComponent<AudioSource>().Play();
         }
     }
 

@@ -65,12 +65,15 @@ public class GameTests
     }
 
     [Fact]
-    public void OnlyAPaddleSteersTheReturn()
+    public void OnlyAPaddleSteersTheReturnAndSoundsIt()
     {
         player.GetComponent<Rigidbody2D>().velocity = new Vector2(0, 3);
         body.velocity = new Vector2(1, 0.6f);
         foreach (string other in new[] { "LeftWall", "Player" })
+        {
             Send("Ball", "OnCollisionEnter2D", new Collision2D { collider = Find(other).GetComponent<Collider2D>() });
+            Assert.Equal(other == "Player", ball.GetComponent<AudioSource>().isPlaying);
+        }
         Assert.Equal((1, 1.3), (body.velocity.x, Math.Round(body.velocity.y, 3)));
     }
 
