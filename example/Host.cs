@@ -7,7 +7,7 @@ public static class Host
     public static void BuildScene()
     {
         Camera.main = new GameObject("Main Camera").AddComponent<Camera>();
-        float edge = 5f * Screen.width / Screen.height;
+        float edge = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0)).x;
         Add<BallScript>("Ball", 0, "Ball").AddComponent<AudioSource>();
         Add<PlayerControlsScript>("Player", -6, "Player");
         Add<EnemyControlsScript>("CPU", 6, "Player");
@@ -41,7 +41,7 @@ public static class Host
             GUI.clicked = line == "restart" ? "Restart" : null;
             for (int frame = 0; frame < 5; frame++)
             {
-                // 2D physics: the ball moves, bounces off a paddle (0.2 wide) and triggers a wall.
+                // 2D physics: the ball moves, bounces off a paddle 0.2 wide, triggers a wall.
                 ball.Translate(Time.fixedDeltaTime * body.velocity);
                 float x = ball.position.x;
                 Transform paddle = Find(x > 0 ? "CPU" : "Player"), wall = Find(x > 0 ? "RightWall" : "LeftWall");

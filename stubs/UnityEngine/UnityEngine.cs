@@ -88,7 +88,7 @@ public class GUISkin
 public static class GUI
 {
     public static GUISkin skin;
-    // This frame's texts, and the caption that the host clicks.
+    // This frame's texts; the caption the host clicks.
     public static List<string> shown = new();
     public static string clicked;
 
