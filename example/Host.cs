@@ -1,4 +1,4 @@
-// The start: builds the scene on the Unity stand-in and does the host's part.
+// The start: builds the scene and does the host's part.
 using System;
 using UnityEngine;
 

@@ -30,7 +30,7 @@ public class EnemyControlsScript : MonoBehaviour
         direction.Normalize();
         // Integer overload, so the modifier is a whole number from 0 to 5.
         float randModifier = Random.Range(0, 6);
-        ballVelocity = gobBall.transform.position + direction * randModifier;
+        ballVelocity = gobBall.transform.position - transform.position + direction * randModifier;
         // Only the y of the combined vector drives movement, so the paddle chases the ball's
         // height plus a random offset.
         transform.Translate(speed * Time.deltaTime * ballVelocity

@@ -80,16 +80,16 @@ public class GameTests
     [Fact]
     public void PaddlesMoveOnScreen()
     {
-        player.position = cpu.position = Vector3.zero;
+        player.position = cpu.position = new Vector3(0, 3.99f, 0);
         ball.position = new Vector3(0, 4.5f, 0);
         Input.axes["Vertical"] = 1;
         Run(1);
-        Assert.Equal(0.2, player.position.y, 3);
-        // 5 × 0.02 × (the ball's y plus 0 to 5)
-        Assert.InRange(cpu.position.y, 0.4499f, 0.9501f);
-        player.position = cpu.position = new Vector3(0, 3.99f, 0);
-        Run(1);
         Assert.Equal((4f, 4f), (player.position.y, cpu.position.y));
+        player.position = ball.position = new Vector3(6, 1, 0);
+        Run(1);
+        Assert.Equal(1.2, player.position.y, 3);
+        // 5 × 0.02 × (3 down plus 0 to 2.24)
+        Assert.InRange(cpu.position.y, 3.47f, 3.71f);
     }
 
     [Fact]
