@@ -24,8 +24,8 @@ public class PlayerControlsScript : MonoBehaviour
         verticalInput = Input.GetAxis("Vertical");
         transform.Translate(speed * Time.deltaTime * verticalInput * Vector3.up);
         // Keeps the paddle's centre sizeY / 2 inside the vertical screen bounds.
-        Vector3 perspective = transform.position;
-        perspective.y = Mathf.Clamp(perspective.y, screenBounds.y * -1 + sizeY / 2, screenBounds.y - sizeY / 2);
-        transform.position = perspective;
+        Vector3 viewPosition = transform.position;
+        viewPosition.y = Mathf.Clamp(viewPosition.y, screenBounds.y * -1 + sizeY / 2, screenBounds.y - sizeY / 2);
+        transform.position = viewPosition;
     }
 }
