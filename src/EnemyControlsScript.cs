@@ -24,16 +24,16 @@ public class EnemyControlsScript : MonoBehaviour
 
     void Update()
     {
-        Vector2 ballVelocity;
+        Vector2 movement;
         // Unit vector from this paddle toward the ball.
         Vector3 direction = gobBall.transform.position - transform.position;
         direction.Normalize();
         // Integer overload, so the modifier is a whole number from 0 to 5.
         float randModifier = Random.Range(0, 6);
-        ballVelocity = gobBall.transform.position - transform.position + direction * randModifier;
+        movement = gobBall.transform.position - transform.position + direction * randModifier;
         // Only the y of the combined vector drives movement, so the paddle chases the ball's
         // height plus a random offset.
-        transform.Translate(speed * Time.deltaTime * ballVelocity
+        transform.Translate(speed * Time.deltaTime * movement
 
         * Vector2.up);
         
