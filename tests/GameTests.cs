@@ -20,7 +20,7 @@ public class GameTests
     static void Run(int frames)
     {
         for (int i = 0; i < frames; i++)
-            MonoBehaviour.Frame(0.02f);
+            MonoBehaviour.Frame(Time.fixedDeltaTime);
     }
 
     // One scene for all: a test begins after any pending serve, the ball at rest, no score.
