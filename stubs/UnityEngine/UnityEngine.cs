@@ -164,7 +164,7 @@ public class Rigidbody2D : Component
     public Vector2 velocity;
 
     // Mass 1, for one physics step.
-    public void AddForce(Vector2 force) => velocity = (Vector3)velocity + Time.fixedDeltaTime * (Vector3)force;
+    public void AddForce(Vector2 force) => velocity = (Vector3)velocity + Time.fixedDeltaTime * force;
 }
 
 public class Collider2D : Component
